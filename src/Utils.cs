@@ -42,7 +42,7 @@ namespace Interface_TRIMBLE
 			}
 			catch { }
 		}
-		internal static string _DadosPath = @"C:\Tecgraf\AgroCAD\Data";
+		internal static string _DadosPath = Environment.GetEnvironmentVariable("DADOS_PATH") ?? @"C:\Tecgraf\AgroCAD\Data";
 		internal static string _DisplaysAgGPS = @"( CFX / FMX / EZ-Guide / FM )";
 		internal static string _DisplaysAgData = @"( TMX / MMX / GFX / XCN )";
 		/// <summary>
