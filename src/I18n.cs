@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -14,7 +15,7 @@ namespace AGK_Translation_Loader
 
 		internal static void Load()
 		{
-			string arquivo = Path.Combine(Path.GetDirectoryName(typeof(I18n).Assembly.Location), "I18n.txt");
+			string arquivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "I18n.txt");
 			_textos = new Dictionary<string, string>();
 			foreach (string linha in File.ReadAllLines(arquivo, encoding))
 			{

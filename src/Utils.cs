@@ -9,12 +9,18 @@ namespace Interface_TRIMBLE
 	{
 		/// <summary>
 		/// Inside a running message loop this closes the forms normally. Otherwise it ends the
-		/// process with exit code 1.
+		/// process with exit code 1. A call made while the forms close (from FormClosing) is
+		/// ignored, as .NET Framework's Application.Exit does; Mono's would recurse.
 		/// </summary>
+		private static bool _saindo;
 		internal static void Exit()
 		{
 			if (Application.MessageLoop)
-				Application.Exit();
+			{
+				if (_saindo) return;
+				_saindo = true;
+				try { Application.Exit(); } finally { _saindo = false; }
+			}
 			else
 				Environment.Exit(1);
 		}
