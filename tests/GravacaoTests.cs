@@ -71,7 +71,7 @@ namespace Interface_TRIMBLE.Tests
 
             using (GRAVACAO gravacao = new GRAVACAO { _folder = cartao })
             {
-                Assert.Single(Apoio.FechaMensagens(() => Apoio.Invoca(gravacao, "Grava")).Where(x => x != null && x.Contains("nao_existe")));
+                Assert.Single(Apoio.FechaMensagens(() => Apoio.Invoca(gravacao, "Grava")), x => x != null && x.Contains("nao_existe"));
             }
 
             Assert.Empty(Directory.GetFiles(cartao));
