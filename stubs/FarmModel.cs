@@ -139,8 +139,6 @@ namespace Trimble.Ag.FarmModel.Spatial
 {
     public class Point
     {
-        public Point() { }
-
         public Point(double latitude, double longitude)
         {
             Latitude = latitude;
