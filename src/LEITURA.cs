@@ -1543,6 +1543,8 @@ namespace Interface_TRIMBLE
         {
             _soConverte = false;
             Importa();
+            // Set after the work, as .NET closes a modal form only once the click is handled.
+            DialogResult = DialogResult.OK;
         }
 
         private void cbSelect_SelectedIndexChanged(object sender, EventArgs e)

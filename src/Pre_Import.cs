@@ -36,6 +36,8 @@ namespace Interface_TRIMBLE
 				this.Hide();
 				LEITURA x = new LEITURA();
 				x.ShowDialog();
+				// The reader ends the program; under Mono, Application.Exit ends only its modal loop.
+				Utils.Exit();
 			}
 			else
 			{

@@ -3,6 +3,7 @@ using DotSpatial.Data;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -99,6 +100,32 @@ namespace Interface_TRIMBLE.Tests
             Assert.Equal(id + "00#FLG#Pedra", bandeiras.Features[0].DataRow["AGKID"]);
             // ltransfer.TXT lists the written files under its version line.
             Assert.Equal("1", File.ReadLines(Path.Combine(pasta, "ltransfer.TXT")).First());
+        }
+
+        [Fact]
+        public void Importar_pelo_botao_converte_o_item_marcado_e_fecha_com_status_1()
+        {
+            string pasta = Apoio.NovaPastaDados();
+            // The reader runs on a thread of its own, so that a reader that never closes fails
+            // the test instead of hanging it.
+            Thread leitor = new Thread(() =>
+            {
+                LEITURA leitura = new LEITURA();
+                leitura.Shown += (s, e) => leitura.BeginInvoke(new System.Action(() =>
+                {
+                    leitura._folder = Apoio.CartaoExemplo;
+                    Apoio.Invoca(leitura, "InstanciaCartao");
+                    typeof(LEITURA).GetProperty("authorized").SetValue(leitura, true);
+                    Apoio.No(leitura, Talhao).Nodes[0].Checked = true;
+                    Apoio.Campo<Button>(leitura, "btnImport").PerformClick();
+                }));
+                leitura.ShowDialog();
+            }) { IsBackground = true };
+            leitor.Start();
+
+            Assert.True(leitor.Join(30000), "LEITURA did not close");
+            Assert.True(File.Exists(Path.Combine(pasta, "[Silva]-[Boa Vista]-[Talhao 1]_(TRB) - CONTORNO.shp")));
+            Assert.Equal("1", Apoio.Status(pasta));
         }
 
         [Fact]
