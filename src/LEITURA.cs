@@ -205,6 +205,9 @@ namespace Interface_TRIMBLE
                     throw LicenseProvider.exception;
                 }
 
+                // Each run reports only its own items.
+                _sucess = false;
+
                 // ---- Validação de Path de Saída -----
                 if (!Directory.Exists(_pathExport))
                 {
@@ -714,7 +717,7 @@ namespace Interface_TRIMBLE
                 AdaptiveListImportedTemp = result.Item1;
                 adaptiveGroupNumberStr = result.Item2;
             }
-            else if (sufixo.Contains(I18n.TXT("@FLAGS")))
+            else if (sufixo.Contains(I18n.TXT("@FLAGS").ToUpperInvariant()))
             {
                 type = "FLG";
             }
@@ -740,9 +743,9 @@ namespace Interface_TRIMBLE
             DotSpatial.Data.FeatureSet fs = new DotSpatial.Data.FeatureSet(tipo);
             fs.CoordinateType = DotSpatial.Data.CoordinateType.Regular;
             fs.Projection = DotSpatial.Projections.KnownCoordinateSystems.Geographic.World.WGS1984;
-            // Attribute columns exist only when the first item has a name. Line and polygon rows
-            // are filled only for named items.
-            if (linhas[0].NOME != null)
+            // Attribute columns exist when any item has a name, and always for points. Line and
+            // polygon rows are filled only for named items.
+            if (tipo == DotSpatial.Topology.FeatureType.Point || linhas.Exists(x => x.NOME != null))
             {
                 fs.DataTable.Columns.Add(new DataColumn("AGKID", typeof(string)));
                 fs.DataTable.Columns.Add(new DataColumn(I18n.TXT("@Adapt_CLIENTE"), typeof(string)));
@@ -831,8 +834,7 @@ namespace Interface_TRIMBLE
                     DotSpatial.Data.IFeature dsLinha = fs.AddFeature(new DotSpatial.Topology.Point(new DotSpatial.Topology.Coordinate(p.Longitude, p.Latitude)));
                     // Points build their id inline. For example, client A, farm B, field C, group
                     // 00, kind FLG and name Rock give "A#B#C#00#FLG#Rock". This branch writes the
-                    // attribute columns unconditionally, so a point list needs a non-null name on
-                    // its first item for those columns to exist.
+                    // attribute columns for every point, named or not.
                     dsLinha.DataRow["AGKID"] = CLIENTE + "#" + FAZENDA + "#" + TALHAO + "#" + adaptiveGroupNumberStr + "#" + type + "#" + l.NOME;
                     dsLinha.DataRow[I18n.TXT("@Adapt_CLIENTE")] = CLIENTE;
                     dsLinha.DataRow[I18n.TXT("@Adapt_FAZENDA")] = FAZENDA;
@@ -982,6 +984,7 @@ namespace Interface_TRIMBLE
                     }
                     catch (Exception)
                     {
+                        return false;
                     }
                 }
                 return true;

@@ -8,14 +8,16 @@ namespace Interface_TRIMBLE
 	internal class Utils
 	{
 		/// <summary>
-		/// Inside a running message loop this closes the forms normally. Otherwise it ends the
-		/// process with exit code 1. A call made while the forms close (from FormClosing) is
-		/// ignored, as .NET Framework's Application.Exit does; Mono's would recurse.
+		/// Inside a running message loop, or while a form is open (Mono reports no loop once a
+		/// modal loop inside it, such as a message box's, has ended), this closes the forms
+		/// normally. Otherwise it ends the process with exit code 1. A call made while the forms
+		/// close (from FormClosing) is ignored, as .NET Framework's Application.Exit does; Mono's
+		/// would recurse.
 		/// </summary>
 		private static bool _saindo;
 		internal static void Exit()
 		{
-			if (Application.MessageLoop)
+			if (Application.MessageLoop || Application.OpenForms.Count > 0)
 			{
 				if (_saindo) return;
 				_saindo = true;

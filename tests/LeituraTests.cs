@@ -103,6 +103,27 @@ namespace Interface_TRIMBLE.Tests
         }
 
         [Fact]
+        public void Bandeira_sem_nome_e_traducao_fora_de_maiusculas_gravam_o_codigo_FLG()
+        {
+            string pasta = Apoio.NovaPastaDados();
+            string cartao = Apoio.NovaPasta();
+            File.WriteAllText(Path.Combine(cartao, "AgData.json"), File.ReadAllText(Path.Combine(Apoio.CartaoExemplo, "AgData.json")).Replace("\"name\": \"Pedra\", ", ""));
+            var textos = (Dictionary<string, string>)typeof(I18n).GetField("_textos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            textos["@FLAGS"] = "Bandeiras";
+            try
+            {
+                using LEITURA leitura = Apoio.LeCartao(cartao);
+                Assert.True((bool)Apoio.Invoca(leitura, "ExtraiDados", Talhao[0], Talhao[1], Talhao[2], Apoio.No(leitura, Talhao).Nodes[5]));
+            }
+            finally
+            {
+                I18n.Load();
+            }
+
+            Assert.Equal("Silva#Boa Vista#Talhao 1#00#FLG#", Abre(pasta, "[Silva]-[Boa Vista]-[Talhao 1]_(TRB) - BANDEIRAS.shp").Features[0].DataRow["AGKID"]);
+        }
+
+        [Fact]
         public void Importar_pelo_botao_converte_o_item_marcado_e_fecha_com_status_1()
         {
             string pasta = Apoio.NovaPastaDados();
@@ -162,6 +183,11 @@ namespace Interface_TRIMBLE.Tests
             Assert.Equal("RTK", linha["QualidGPS"]);
             Assert.Equal(610.5, (double)linha["Altitude"], 6);
             Assert.All(fs.Features[0].Coordinates, c => Assert.Equal(610.5, c.Z));
+
+            // A file that cannot be written, here a folder in its place, fails the item.
+            File.Delete(Path.ChangeExtension(arquivo, ".dbf"));
+            Directory.CreateDirectory(Path.ChangeExtension(arquivo, ".dbf"));
+            Assert.False((bool)Apoio.Invoca(leitura, "ExtraiDados", Talhao[0], Talhao[1], Talhao[2], tarefa));
         }
 
         [Fact]
