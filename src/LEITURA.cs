@@ -364,14 +364,14 @@ namespace Interface_TRIMBLE
                 if (p.GetType().Name == "ABLine")
                 {
                     typeNome = I18n.TXT("@Trimble_obj_ABLine");
-                    ABLine bc = ((ABLine)(object)p);
+                    ABLine bc = (ABLine)p;
                     List<Point> P = new List<Point> { bc.A, bc.B };
                     _LLinhas.Add(new LINHAS(P, null, bc.Name));
                 }
                 if (p.GetType().Name == "Curve")
                 {
                     typeNome = I18n.TXT("@Trimble_obj_ABCurve");
-                    Curve sl = (Curve)(object)p;
+                    Curve sl = (Curve)p;
                     IList<Point> P = sl.Points;
                     _LLinhas.Add(new LINHAS(P, null, sl.Name));
                 }
@@ -397,14 +397,14 @@ namespace Interface_TRIMBLE
             if (pattern == null) return false;
             if (pattern.GetType().Name == "ABLine")
             {
-                ABLine bc = ((ABLine)(object)pattern);
+                ABLine bc = (ABLine)pattern;
                 List<Point> P = new List<Point> { bc.A, bc.B };
                 _LLinhas.Add(new LINHAS(P, null, bc.Name));
                 typeNome = "(" + I18n.TXT("@Trimble_obj_ABLine") + ") " + bc.Name;
             }
             if (pattern.GetType().Name == "Curve")
             {
-                Curve sl = (Curve)(object)pattern;
+                Curve sl = (Curve)pattern;
                 IList<Point> P = sl.Points;
                 _LLinhas.Add(new LINHAS(P, null, sl.Name));
                 typeNome = "(" + I18n.TXT("@Trimble_obj_ABCurve") + ") " + sl.Name;
@@ -461,13 +461,13 @@ namespace Interface_TRIMBLE
                     if (l.Geometry.GetType().Name == "Line")
                     {
                         typeNome = "(" + I18n.TXT("@Trimble_obj_AdaptiveCurve") + ") " + l.Name;
-                        Line bv = (Line)(object)l.Geometry;
+                        Line bv = (Line)l.Geometry;
                         _LLinhas.Add(new LINHAS(bv, null, l.Name));
                     }
                     else if (l.Geometry.GetType().Name == "Point")
                     {
                         typeNome = I18n.TXT("@FLAGS").ToUpperInvariant();
-                        Point bw = (Point)(object)l.Geometry;
+                        Point bw = (Point)l.Geometry;
                         // A point is wrapped in a one-point Line so it fits the LINHAS list used
                         // for every geometry.
                         Line bv = new Line(new List<Point> { bw });
@@ -476,7 +476,7 @@ namespace Interface_TRIMBLE
                     else if (l.Geometry.GetType().Name == "Polygon")
                     {
                         typeNome = I18n.TXT("@Trimble_obj_Obstacles");
-                        foreach (Line bv in (Polygon)(object)l.Geometry)
+                        foreach (Line bv in (Polygon)l.Geometry)
                         {
                             _LPoligonos.Add(new LINHAS(bv, "P", l.Name));
                         }
@@ -487,7 +487,7 @@ namespace Interface_TRIMBLE
                     typeNome = I18n.TXT("@FLAGS").ToUpperInvariant();
                     // Flag landmarks must carry Point geometry; any other geometry makes this cast
                     // throw.
-                    Point bw = (Point)(object)l.Geometry;
+                    Point bw = (Point)l.Geometry;
                     Line bv = new Line(new List<Point> { bw });
                     _LPontos.Add(new LINHAS(bv, null, l.Name));
                 }
@@ -496,19 +496,19 @@ namespace Interface_TRIMBLE
                     typeNome = I18n.TXT("@Trimble_obj_Obstacles");
                     if (l.Geometry.GetType().Name == "Line")
                     {
-                        Line bv = (Line)(object)l.Geometry;
+                        Line bv = (Line)l.Geometry;
                         _LLinhas.Add(new LINHAS(bv, null, l.Name));
                     }
                     if (l.Geometry.GetType().Name == "Polygon")
                     {
-                        foreach (Line bv in (Polygon)(object)l.Geometry)
+                        foreach (Line bv in (Polygon)l.Geometry)
                         {
                             _LPoligonos.Add(new LINHAS(bv, "NP", l.Name));
                         }
                     }
                     else if (l.Geometry.GetType().Name == "Point")
                     {
-                        Point bw = (Point)(object)l.Geometry;
+                        Point bw = (Point)l.Geometry;
                         Line bv = new Line(new List<Point> { bw });
                         _LPontos.Add(new LINHAS(bv, null, l.Name));
                     }
@@ -554,7 +554,7 @@ namespace Interface_TRIMBLE
                         Classes.SpatialValue litem = default(Classes.SpatialValue);
                         litem.product = task.PRODUTO;
                         // Only the last line of the sample polygon is kept as its outline.
-                        foreach (Line l in (Polygon)(object)sample.Geometry)
+                        foreach (Line l in (Polygon)sample.Geometry)
                         {
                             litem.points = l;
                         }
@@ -962,8 +962,7 @@ namespace Interface_TRIMBLE
 
                         foreach (Classes.MeterValue atts in litem.atts)
                         {
-                            string nome = atts.key;
-                            nome = Utils.NomeAmigavel(atts.key);
+                            string nome = Utils.NomeAmigavel(atts.key);
                             dscoluna.DataRow[nome] = atts.value;
                         }
 
@@ -975,11 +974,9 @@ namespace Interface_TRIMBLE
                 }
                 if (fs.Features.Count > 0)
                 {
-                    // filename is already rooted, so Path.Combine returns it unchanged.
-                    string pathDestination = Path.Combine(_pathExport, filename);
                     try
                     {
-                        fs.SaveAs(pathDestination, true);
+                        fs.SaveAs(filename, true);
                         GravaNomeSHP(filename);
                     }
                     catch (Exception)
@@ -1225,13 +1222,13 @@ namespace Interface_TRIMBLE
                 {
                     string tipo = Utils.NomeAmigavel("Obstacle");
                     TreeNode nod = nodeTal.Nodes.Add(tipo.ToLowerInvariant(), tipo);
-                    nod.Tag = (List<Landmark>)landmarks_OB;
+                    nod.Tag = landmarks_OB;
                 }
                 if (landmarks_FL.Count > 0)
                 {
                     string tipo = Utils.NomeAmigavel("Flag");
                     TreeNode nod = nodeTal.Nodes.Add(tipo.ToLowerInvariant(), tipo);
-                    nod.Tag = (List<Landmark>)landmarks_FL;
+                    nod.Tag = landmarks_FL;
                 }
 
             }
