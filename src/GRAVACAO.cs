@@ -113,27 +113,27 @@ namespace Interface_TRIMBLE
         /// One client, farm and field per key; keys are the lower-cased names concatenated, as in
         /// LEITURA.CreateMissingCFFInLoggedData.
         /// </summary>
-        private Field Talhao(Summary summaryW, string C, string F, string T)
+        private Field Talhao(Summary summaryW, string clientName, string farmName, string fieldName)
         {
-            string clientKey = C.ToLowerInvariant();
+            string clientKey = clientName.ToLowerInvariant();
             Client client = summaryW.Clients.FirstOrDefault(x => x.Key == clientKey);
             if (client == null)
             {
-                client = new Client(clientKey) { Name = C, UpdatedUTC = DateTime.UtcNow };
+                client = new Client(clientKey) { Name = clientName, UpdatedUTC = DateTime.UtcNow };
                 summaryW.Clients.Add(client);
             }
-            string farmKey = clientKey + F.ToLowerInvariant();
+            string farmKey = clientKey + farmName.ToLowerInvariant();
             Farm farm = summaryW.Farms.FirstOrDefault(x => x.Key == farmKey);
             if (farm == null)
             {
-                farm = new Farm(farmKey) { Name = F, Client = client, UpdatedUTC = DateTime.UtcNow };
+                farm = new Farm(farmKey) { Name = farmName, Client = client, UpdatedUTC = DateTime.UtcNow };
                 summaryW.Farms.Add(farm);
             }
-            string fieldKey = farmKey + T.ToLowerInvariant();
+            string fieldKey = farmKey + fieldName.ToLowerInvariant();
             Field field = summaryW.Fields.FirstOrDefault(x => x.Key == fieldKey);
             if (field == null)
             {
-                field = new Field(fieldKey) { Name = T, Farm = farm, UpdatedUTC = DateTime.UtcNow };
+                field = new Field(fieldKey) { Name = fieldName, Farm = farm, UpdatedUTC = DateTime.UtcNow };
                 summaryW.Fields.Add(field);
             }
             return field;

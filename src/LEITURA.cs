@@ -138,31 +138,31 @@ namespace Interface_TRIMBLE
 
             // Default unknown names
             string defaultName = "NoName";
-            string gw = defaultName;
-            string C = defaultName;
-            string F = defaultName;
+            string fieldName = defaultName;
+            string clientName = defaultName;
+            string farmName = defaultName;
 
             // Client
-            string clientKey = C.ToLowerInvariant();
+            string clientKey = clientName.ToLowerInvariant();
             Trimble.Ag.FarmModel.Client client = summaryR.Clients.FirstOrDefault(x => x.Key == clientKey);
             if (client == null)
             {
                 client = new Trimble.Ag.FarmModel.Client(clientKey)
                 {
-                    Name = C,
+                    Name = clientName,
                     UpdatedUTC = DateTime.UtcNow
                 };
                 summaryR.Clients.Add(client);
             }
 
             // Farm
-            string farmKey = C.ToLowerInvariant() + F.ToLowerInvariant();
+            string farmKey = clientName.ToLowerInvariant() + farmName.ToLowerInvariant();
             Farm farm = summaryR.Farms.FirstOrDefault(x => x.Key == farmKey);
             if (farm == null)
             {
                 farm = new Farm(farmKey)
                 {
-                    Name = F,
+                    Name = farmName,
                     Client = client,
                     UpdatedUTC = DateTime.UtcNow
                 };
@@ -170,13 +170,13 @@ namespace Interface_TRIMBLE
             }
 
             // Field
-            string fieldKey = C.ToLowerInvariant() + F.ToLowerInvariant() + gw.ToLowerInvariant();
+            string fieldKey = clientName.ToLowerInvariant() + farmName.ToLowerInvariant() + fieldName.ToLowerInvariant();
             Field field = summaryR.Fields.FirstOrDefault(x => x.Key == fieldKey);
             if (field == null)
             {
                 field = new Field(fieldKey)
                 {
-                    Name = gw,
+                    Name = fieldName,
                     Farm = farm,
                     UpdatedUTC = DateTime.UtcNow
                 };
@@ -364,16 +364,16 @@ namespace Interface_TRIMBLE
                 if (p.GetType().Name == "ABLine")
                 {
                     typeNome = I18n.TXT("@Trimble_obj_ABLine");
-                    ABLine bc = (ABLine)p;
-                    List<Point> P = new List<Point> { bc.A, bc.B };
-                    _LLinhas.Add(new LINHAS(P, null, bc.Name));
+                    ABLine abLine = (ABLine)p;
+                    List<Point> pontos = new List<Point> { abLine.A, abLine.B };
+                    _LLinhas.Add(new LINHAS(pontos, null, abLine.Name));
                 }
                 if (p.GetType().Name == "Curve")
                 {
                     typeNome = I18n.TXT("@Trimble_obj_ABCurve");
-                    Curve sl = (Curve)p;
-                    IList<Point> P = sl.Points;
-                    _LLinhas.Add(new LINHAS(P, null, sl.Name));
+                    Curve curve = (Curve)p;
+                    IList<Point> pontos = curve.Points;
+                    _LLinhas.Add(new LINHAS(pontos, null, curve.Name));
                 }
             }
 
@@ -397,17 +397,17 @@ namespace Interface_TRIMBLE
             if (pattern == null) return false;
             if (pattern.GetType().Name == "ABLine")
             {
-                ABLine bc = (ABLine)pattern;
-                List<Point> P = new List<Point> { bc.A, bc.B };
-                _LLinhas.Add(new LINHAS(P, null, bc.Name));
-                typeNome = "(" + I18n.TXT("@Trimble_obj_ABLine") + ") " + bc.Name;
+                ABLine abLine = (ABLine)pattern;
+                List<Point> pontos = new List<Point> { abLine.A, abLine.B };
+                _LLinhas.Add(new LINHAS(pontos, null, abLine.Name));
+                typeNome = "(" + I18n.TXT("@Trimble_obj_ABLine") + ") " + abLine.Name;
             }
             if (pattern.GetType().Name == "Curve")
             {
-                Curve sl = (Curve)pattern;
-                IList<Point> P = sl.Points;
-                _LLinhas.Add(new LINHAS(P, null, sl.Name));
-                typeNome = "(" + I18n.TXT("@Trimble_obj_ABCurve") + ") " + sl.Name;
+                Curve curve = (Curve)pattern;
+                IList<Point> pontos = curve.Points;
+                _LLinhas.Add(new LINHAS(pontos, null, curve.Name));
+                typeNome = "(" + I18n.TXT("@Trimble_obj_ABCurve") + ") " + curve.Name;
             }
 
             if (_LLinhas.Count > 0)
@@ -421,15 +421,15 @@ namespace Interface_TRIMBLE
         private bool ExtraiHeadlands(object item)
         {
             bool converte = false;
-            Headland sl = (Headland)item;
+            Headland headland = (Headland)item;
             _LLinhas = new List<LINHAS>();
             string typeNome = string.Empty;
 
-            if (sl == null) return false;
+            if (headland == null) return false;
 
-            IList<Point> P = sl.Points;
-            _LLinhas.Add(new LINHAS(P, null, sl.Name));
-            typeNome = "(" + I18n.TXT("@HEADLANDS") + ") " + sl.Name;
+            IList<Point> pontos = headland.Points;
+            _LLinhas.Add(new LINHAS(pontos, null, headland.Name));
+            typeNome = "(" + I18n.TXT("@HEADLANDS") + ") " + headland.Name;
 
             if (_LLinhas.Count > 0)
             {
@@ -461,24 +461,24 @@ namespace Interface_TRIMBLE
                     if (l.Geometry.GetType().Name == "Line")
                     {
                         typeNome = "(" + I18n.TXT("@Trimble_obj_AdaptiveCurve") + ") " + l.Name;
-                        Line bv = (Line)l.Geometry;
-                        _LLinhas.Add(new LINHAS(bv, null, l.Name));
+                        Line line = (Line)l.Geometry;
+                        _LLinhas.Add(new LINHAS(line, null, l.Name));
                     }
                     else if (l.Geometry.GetType().Name == "Point")
                     {
                         typeNome = I18n.TXT("@FLAGS").ToUpperInvariant();
-                        Point bw = (Point)l.Geometry;
+                        Point point = (Point)l.Geometry;
                         // A point is wrapped in a one-point Line so it fits the LINHAS list used
                         // for every geometry.
-                        Line bv = new Line(new List<Point> { bw });
-                        _LPontos.Add(new LINHAS(bv, null, l.Name));
+                        Line line = new Line(new List<Point> { point });
+                        _LPontos.Add(new LINHAS(line, null, l.Name));
                     }
                     else if (l.Geometry.GetType().Name == "Polygon")
                     {
                         typeNome = I18n.TXT("@Trimble_obj_Obstacles");
-                        foreach (Line bv in (Polygon)l.Geometry)
+                        foreach (Line line in (Polygon)l.Geometry)
                         {
-                            _LPoligonos.Add(new LINHAS(bv, "P", l.Name));
+                            _LPoligonos.Add(new LINHAS(line, "P", l.Name));
                         }
                     }
                 }
@@ -487,30 +487,30 @@ namespace Interface_TRIMBLE
                     typeNome = I18n.TXT("@FLAGS").ToUpperInvariant();
                     // Flag landmarks must carry Point geometry; any other geometry makes this cast
                     // throw.
-                    Point bw = (Point)l.Geometry;
-                    Line bv = new Line(new List<Point> { bw });
-                    _LPontos.Add(new LINHAS(bv, null, l.Name));
+                    Point point = (Point)l.Geometry;
+                    Line line = new Line(new List<Point> { point });
+                    _LPontos.Add(new LINHAS(line, null, l.Name));
                 }
                 else
                 {
                     typeNome = I18n.TXT("@Trimble_obj_Obstacles");
                     if (l.Geometry.GetType().Name == "Line")
                     {
-                        Line bv = (Line)l.Geometry;
-                        _LLinhas.Add(new LINHAS(bv, null, l.Name));
+                        Line line = (Line)l.Geometry;
+                        _LLinhas.Add(new LINHAS(line, null, l.Name));
                     }
                     if (l.Geometry.GetType().Name == "Polygon")
                     {
-                        foreach (Line bv in (Polygon)l.Geometry)
+                        foreach (Line line in (Polygon)l.Geometry)
                         {
-                            _LPoligonos.Add(new LINHAS(bv, "NP", l.Name));
+                            _LPoligonos.Add(new LINHAS(line, "NP", l.Name));
                         }
                     }
                     else if (l.Geometry.GetType().Name == "Point")
                     {
-                        Point bw = (Point)l.Geometry;
-                        Line bv = new Line(new List<Point> { bw });
-                        _LPontos.Add(new LINHAS(bv, null, l.Name));
+                        Point point = (Point)l.Geometry;
+                        Line line = new Line(new List<Point> { point });
+                        _LPontos.Add(new LINHAS(line, null, l.Name));
                     }
                 }
             }

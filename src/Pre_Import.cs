@@ -34,8 +34,8 @@ namespace Interface_TRIMBLE
 			if(rbAgData.Checked)
 			{
 				this.Hide();
-				LEITURA x = new LEITURA();
-				x.ShowDialog();
+				LEITURA leitura = new LEITURA();
+				leitura.ShowDialog();
 				// The reader ends the program; under Mono, Application.Exit ends only its modal loop.
 				Utils.Exit();
 			}
