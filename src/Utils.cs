@@ -7,6 +7,7 @@ namespace Interface_TRIMBLE
 {
 	internal class Utils
 	{
+		private static bool _saindo;
 		/// <summary>
 		/// Inside a running message loop, or while a form is open (Mono reports no loop once a
 		/// modal loop inside it, such as a message box's, has ended), this closes the forms
@@ -14,7 +15,6 @@ namespace Interface_TRIMBLE
 		/// close (from FormClosing) is ignored, as .NET Framework's Application.Exit does; Mono's
 		/// would recurse.
 		/// </summary>
-		private static bool _saindo;
 		internal static void Exit()
 		{
 			if (Application.MessageLoop || Application.OpenForms.Count > 0)
